@@ -136,7 +136,7 @@ public class Player_Script : MonoBehaviour {
 		{
 			// The score field holds ternary digits, so it must be converted back before it is
 			// reported. This runs on every physics step while the game is over.
-			Social.ReportScore(ConvertFromTernary(score), "LEADERBOARD_ID", (bool success) => {});
+			Social.ReportScore(ConvertFromTernary(score), "YOUR_LEADERBOARD_ID", (bool success) => {});
 			
 			resetBorders();
 			return;

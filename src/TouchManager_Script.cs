@@ -45,6 +45,7 @@ public class TouchManager_Script : MonoBehaviour
 				instructionObjects[currentInstructionIndex].SetActive(true);
 
 			}
+			checkForKeyPressed();
 
 		}
 		for (int i = 0; i < Input.touchCount; ++i)
