@@ -37,6 +37,7 @@ namespace GooglePlayGames
 	}
 }
 
+// The namespace that the scripts import; it holds the local user here.
 namespace GooglePlayGames.BasicApi
 {
 	public class LocalUser : ILocalUser

@@ -232,7 +232,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 point)
 		{
 			Vector3 o = transform.position;
-			return new Ray { origin = new Vector3(o.x + (point.x / Screen.width * 2 - 1) * halfWidth, o.y + (point.y / Screen.height * 2 - 1) * orthographicSize, o.z), direction = new Vector3(0, 0, 1) };
+			return new Ray { origin = new Vector3(o.x + (point.x / Screen.width * 2 - 1) * halfWidth, o.y + (point.y / Screen.height * 2 - 1) * orthographicSize, o.z) };
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 point)
@@ -244,7 +244,7 @@ namespace UnityEngine
 
 	public struct Ray
 	{
-		public Vector3 origin, direction;
+		public Vector3 origin;
 	}
 
 	public struct RaycastHit
