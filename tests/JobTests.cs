@@ -65,6 +65,23 @@ public class JobTests
 	}
 
 	[Fact]
+	public void Score_round_trips_and_sets_the_speed_step_below_and_from_300()
+	{
+		play(false);
+		Player_Script player = Player_Script.instance;
+		player.addScore(8);
+		Assert.Equal(8, player.getScore());
+		Assert.Equal("8", player.currentScoreLabel.text);
+		player.addScore(291);
+		player.increaseSpeed();
+		Assert.Equal(0.64f, player.speedCount.y, 4);
+		player.addScore(1);
+		Assert.Equal(300, player.getScore());
+		player.increaseSpeed();
+		Assert.Equal(1.04f, player.speedCount.y, 4);
+	}
+
+	[Fact]
 	public void Job01_menu_on_launch_shows_settings_and_best_and_plays_the_demo()
 	{
 		PlayerPrefs.SetInt("HighScore", 7);

@@ -3,34 +3,13 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on: the score's round trip and the speed it sets, and the aspect ratio that
-// picks the background and the UI scale.
+// The aspect ratio that picks the background and the UI scale, a rule that the menu job rests on.
 public class RuleTests
 {
 	public RuleTests()
 	{
 		Console.SetOut(new StringWriter());
 		Program.start();
-	}
-
-	[Fact]
-	public void Score_round_trips_and_sets_the_speed_step_below_and_from_300()
-	{
-		Program.command("click InstructionOn");
-		Program.command("wait 15");
-		Program.command("click Play");
-		Program.command("wait 52");
-		Player_Script player = Player_Script.instance;
-		player.addScore(8);
-		Assert.Equal(8, player.getScore());
-		Assert.Equal("8", player.currentScoreLabel.text);
-		player.addScore(291);
-		player.increaseSpeed();
-		Assert.Equal(0.64f, player.speedCount.y, 4);
-		player.addScore(1);
-		Assert.Equal(300, player.getScore());
-		player.increaseSpeed();
-		Assert.Equal(1.04f, player.speedCount.y, 4);
 	}
 
 	[Theory]
