@@ -39,7 +39,7 @@ public static class Program
 		Engine.quit = false;
 		Input.mousePosition = new Vector3(-10000, -10000, 0);
 		Engine.Load(0);
-		Engine.Step();
+		frames(1, i => { });
 	}
 
 	public static void command(string line)

@@ -133,7 +133,7 @@ public class HurdleManager_Script : MonoBehaviour {
 		{
 			// An empty pool grows by a new instance of a random prefab instead of failing.
 			currentHurdle = generateHurdleAtIndex(Random.Range(0, hurdlesPrefabsRef.Count));
-			
+			currentHurdle.transform.parent = gameObject.transform;
 			currentHurdle.SetActive(false);
 			hurdlesPool.Add(currentHurdle);
 

@@ -154,7 +154,7 @@ public class Player_Script : MonoBehaviour {
 		else
 		{
 			wallParticle_blue.SetActive(false);
-			if (wallCollisionSound.isPlaying) {
+			if (wallCollisionSound.isPlaying && !wallParticle_pink.activeSelf) {
 				wallCollisionSound.Stop();
 			}
 		}
@@ -169,7 +169,7 @@ public class Player_Script : MonoBehaviour {
 		else
 		{
 			wallParticle_pink.SetActive(false);
-			if (wallCollisionSound.isPlaying) {
+			if (wallCollisionSound.isPlaying && !wallParticle_blue.activeSelf) {
 				wallCollisionSound.Stop();
 			}
 		}

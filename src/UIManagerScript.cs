@@ -41,9 +41,9 @@ public class UIManagerScript : MonoBehaviour
 	{
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Debug.Log ("escape pressed");
-			// While instructions are on, Escape always reloads scene 0, whatever panel is showing.
-			// The later branches apply only when they are off.
-			if (PlayerPrefs.GetInt ("isInstructionOn", 1) == 1) {
+			// While the tutorial of scene 1 is on, Escape reloads scene 0. The later branches apply
+			// otherwise.
+			if (Application.loadedLevel == 1 && PlayerPrefs.GetInt ("isInstructionOn", 1) == 1) {
 				Application.LoadLevel (0);
 			} else if (instructionPanel.activeSelf) {
 				hideInstructionPanel ();
@@ -123,6 +123,9 @@ public class UIManagerScript : MonoBehaviour
 
 	public void resetGameForReplay ()
 	{
+		StopCoroutine ("generateParticleRandomly");
+		Destroy (pinkParticleObject);
+		Destroy (blueParticleObject);
 		SoundManager.instance.playGameMusic ();
 		initializeLabelGamePlay ();
 		mainMenuPanel.SetActive (false);
@@ -258,7 +261,7 @@ public class UIManagerScript : MonoBehaviour
 			blueParticleObject.SetActive (true);
 			blueParticleObject.transform.localPosition = particlePosition;
 		}
-		// Restarts itself, so a burst fires every 1.5 seconds until the coroutine is stopped or
+		// Restarts itself, so a burst fires every 1.5 seconds until resetGameForReplay stops it or
 		// this object is destroyed.
 		StartCoroutine ("generateParticleRandomly");
 	}

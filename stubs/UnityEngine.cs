@@ -15,6 +15,7 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 
 		public static Object Instantiate(Object original) { return Engine.clone((GameObject)original); }
+		public static void Destroy(Object obj) { Engine.destroy(obj as GameObject); }
 
 		public static T[] FindObjectsOfType<T>() where T : Component
 		{
@@ -48,7 +49,8 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
-			if (active == value || destroyed) return;
+			if (destroyed) throw new InvalidOperationException("MissingReferenceException: " + name + " has been destroyed");
+			if (active == value) return;
 			active = value;
 			Engine.propagate(this);
 		}
@@ -109,7 +111,8 @@ namespace UnityEngine
 		internal bool awoken, enabledMessage, started;
 
 		public void StartCoroutine(IEnumerator routine) { Engine.startCoroutine(this, routine); }
-		public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Engine.send(this, methodName)); }
+		public void StartCoroutine(string methodName) { Engine.startCoroutine(this, (IEnumerator)Engine.send(this, methodName), methodName); }
+		public void StopCoroutine(string methodName) { Engine.stopCoroutine(this, methodName); }
 		public void Invoke(string methodName, float time) { Engine.invoke(this, methodName, time); }
 	}
 

@@ -253,6 +253,12 @@ public class JobTests
 		Assert.Equal(0f, at("Main Camera").x);
 		run("wait 80");
 		Assert.True(GameObject.Find("HighScoreParticle_Blue(Clone)") || GameObject.Find("HighScoreParticle_Pink(Clone)"));
+
+		// A replay in place stops the bursts and drops their objects.
+		UIManagerScript.instance.resetGameForReplay();
+		run("wait 80");
+		Assert.False(GameObject.Find("HighScoreParticle_Blue(Clone)") || GameObject.Find("HighScoreParticle_Pink(Clone)"));
+		Assert.False(Player_Script.instance.isGameOver);
 	}
 
 	[Fact]
