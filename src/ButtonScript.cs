@@ -31,7 +31,7 @@ public class ButtonScript : MonoBehaviour {
 			}
 		}else if(Input.GetMouseButtonUp(0)){
 			if(isClickedAllowed){
-				setOrignalScale();
+				restoreOriginalScale();
 			}
 				// Runs on release whether or not press feedback is allowed.
 				ButtonClicked();
@@ -42,10 +42,10 @@ public class ButtonScript : MonoBehaviour {
 	/// Restores scale if the pointer leaves while pressed.
 	/// </summary>
 	void OnMouseExit () {
-		setOrignalScale();
+		restoreOriginalScale();
 	}
 
-	void setOrignalScale(){
+	void restoreOriginalScale(){
 		transform.localScale=originalScale;
 	}
 

@@ -32,7 +32,7 @@ public class Hurdle_Script : MonoBehaviour {
 
 			//player dies
 			Player_Script.instance.isGameOver = true;
-			SoundManager.instance.playhurdelCollisionSound();
+			SoundManager.instance.playHurdleCollisionSound();
 			// The 0.1 s delay lets the shake and sound start before game over is set.
 			Invoke("loadGameOverScene", 0.1f);
 		}

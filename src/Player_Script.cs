@@ -304,7 +304,7 @@ public class Player_Script : MonoBehaviour {
 		rightObjPosition=position;
 	}
 
-	public void setRightBorderTargrtPosition(Vector3 position)
+	public void setRightBorderTargetPosition(Vector3 position)
 	{
 		rightBorderPosition=position;
 	}

@@ -43,7 +43,7 @@ public class SoundManager : MonoBehaviour {
 		
 	}
 	
-	public void playhurdelCollisionSound(){
+	public void playHurdleCollisionSound(){
 		
 		if(PlayerPrefs.GetInt("isSoundOn",1)==1){
 			// PlayOneShot shares the source without replacing the looping music.

@@ -108,7 +108,7 @@ public class TouchManager_Script : MonoBehaviour
 			Player_Script.instance.setLeftObjectTargetPosition(Player_Script.instance.leftObjectXtremeLeft);		
 			Player_Script.instance.setRightObjectTargetPosition(Player_Script.instance.rightObjectXtremeLeft);
 			Player_Script.instance.setLeftBorderTargetPosition(Player_Script.instance.leftBorderLeftPosition);
-			Player_Script.instance.setRightBorderTargrtPosition(Player_Script.instance.rightBorderLeftPosition);
+			Player_Script.instance.setRightBorderTargetPosition(Player_Script.instance.rightBorderLeftPosition);
 			
 		}
 		//rightTouch
@@ -117,7 +117,7 @@ public class TouchManager_Script : MonoBehaviour
 			Player_Script.instance.setRightObjectTargetPosition(Player_Script.instance.rightObjectXtremeRight);
 			Player_Script.instance.setLeftObjectTargetPosition(Player_Script.instance.leftObjectXtremeRight);
 			Player_Script.instance.setLeftBorderTargetPosition(Player_Script.instance.leftBorderRightPosition);
-			Player_Script.instance.setRightBorderTargrtPosition(Player_Script.instance.rightBorderRightPosition);
+			Player_Script.instance.setRightBorderTargetPosition(Player_Script.instance.rightBorderRightPosition);
 
 		}
 		//mainPose
@@ -126,7 +126,7 @@ public class TouchManager_Script : MonoBehaviour
 			Player_Script.instance.setRightObjectTargetPosition(Player_Script.instance.RightObjectRightPosition);
 			Player_Script.instance.setLeftObjectTargetPosition(Player_Script.instance.leftObjectLeftPosition);
 			Player_Script.instance.setLeftBorderTargetPosition(Player_Script.instance.leftBorderOriginalPosition);
-			Player_Script.instance.setRightBorderTargrtPosition(Player_Script.instance.rightBorderOriginalPosition);
+			Player_Script.instance.setRightBorderTargetPosition(Player_Script.instance.rightBorderOriginalPosition);
 			
 		}
 		else
@@ -168,13 +168,13 @@ public class TouchManager_Script : MonoBehaviour
 							Player_Script.instance.setLeftObjectTargetPosition(Player_Script.instance.leftObjectXtremeLeft);		
 							Player_Script.instance.setRightObjectTargetPosition(Player_Script.instance.rightObjectXtremeLeft);
 							Player_Script.instance.setLeftBorderTargetPosition(Player_Script.instance.leftBorderLeftPosition);
-							Player_Script.instance.setRightBorderTargrtPosition(Player_Script.instance.rightBorderLeftPosition);
+							Player_Script.instance.setRightBorderTargetPosition(Player_Script.instance.rightBorderLeftPosition);
 						}
 						else
 						{
 							Player_Script.instance.setLeftObjectTargetPosition(Player_Script.instance.leftObjectLeftPosition);	
 							Player_Script.instance.setLeftBorderTargetPosition(Player_Script.instance.leftBorderOriginalPosition);
-							Player_Script.instance.setRightBorderTargrtPosition(Player_Script.instance.rightBorderOriginalPosition);
+							Player_Script.instance.setRightBorderTargetPosition(Player_Script.instance.rightBorderOriginalPosition);
 						}
 					}				
 					
@@ -191,13 +191,13 @@ public class TouchManager_Script : MonoBehaviour
 							Player_Script.instance.setRightObjectTargetPosition(Player_Script.instance.rightObjectXtremeRight);
 							Player_Script.instance.setLeftObjectTargetPosition(Player_Script.instance.leftObjectXtremeRight);
 							Player_Script.instance.setLeftBorderTargetPosition(Player_Script.instance.leftBorderRightPosition);
-							Player_Script.instance.setRightBorderTargrtPosition(Player_Script.instance.rightBorderRightPosition);
+							Player_Script.instance.setRightBorderTargetPosition(Player_Script.instance.rightBorderRightPosition);
 						}
 						else
 						{
 							Player_Script.instance.setRightObjectTargetPosition(Player_Script.instance.RightObjectRightPosition);
 							Player_Script.instance.setLeftBorderTargetPosition(Player_Script.instance.leftBorderOriginalPosition);
-							Player_Script.instance.setRightBorderTargrtPosition(Player_Script.instance.rightBorderOriginalPosition);
+							Player_Script.instance.setRightBorderTargetPosition(Player_Script.instance.rightBorderOriginalPosition);
 						}
 					}
 				}
