@@ -334,7 +334,7 @@ public class Player_Script : MonoBehaviour {
 		}
 		else
 		{
-			speedCount.y+=(0.4f/1f);
+			speedCount.y+=0.4f;
 		}
 	}
 	public void addScore(int scoreToAdd)

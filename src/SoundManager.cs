@@ -11,7 +11,7 @@ public class SoundManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		Screen.sleepTimeout=(int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		instance=this;
 		
 	}

@@ -5,7 +5,7 @@ public class Utility : MonoBehaviour {
 
 
 	private void Awake () {
-		Screen.sleepTimeout=(int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 	}
 
 	/// <summary>
