@@ -12,11 +12,9 @@ public class HurdleManager_Script : MonoBehaviour {
 	private Vector3 lastHurdlePosition 		= Vector3.zero;
 	private Vector3 normalHurdleDistance	= new Vector3(0,10,0);
 	private int lastHurdleNum;
-	private int sc;
 	private GameObject currentHurdle;
 	void Start ()
 	{
-		sc = 0;
 		instance 		= this;
 		hurdlesPool 	= new List<GameObject>();
 		// The pool starts with one instance per prefab, all inactive and parented to this object.
@@ -94,8 +92,7 @@ public class HurdleManager_Script : MonoBehaviour {
 								if (normalHurdleDistance.y > 5f)
 								{
 
-										sc = Player_Script.instance.getScore();
-										if (sc <= 300)
+										if (Player_Script.instance.getScore() <= 300)
 										{
 												normalHurdleDistance.y -= 0.03f;
 										}
@@ -111,8 +108,7 @@ public class HurdleManager_Script : MonoBehaviour {
 
 	GameObject generateHurdleAtIndex(int index)
 	{ 
-		currentHurdle = (GameObject)Instantiate(hurdlesPrefabsRef[index]);
-		return currentHurdle;
+		return (GameObject)Instantiate(hurdlesPrefabsRef[index]);
 	}
 
 	public void replaceHurdle(GameObject hurdleToAdd)

@@ -78,8 +78,7 @@ public class MainMenuHurdleManagerScript : MonoBehaviour {
 
 	
 	GameObject generateHurdleAtIndex(int index){
-		currentHurdle=(GameObject)Instantiate(hurdlesPrefabsRef[index]);
-		return currentHurdle;
+		return (GameObject)Instantiate(hurdlesPrefabsRef[index]);
 	}
 
 	public void replaceHurdle(GameObject hurdleToAdd){

@@ -68,10 +68,9 @@ public class ObjectTransformation : MonoBehaviour
 		}
 		else
 		{
-			Quaternion temp = transform.rotation;
 			// Any nonzero z in the rotation quaternion selects the rotated branch. It uses the
 			// same reduction for every aspect except 4:3.
-			if(temp.z !=0)
+			if(transform.rotation.z !=0)
 			{
 				Vector3 _Scale = transform.localScale;
 				_Scale.x -= 0.05F;
@@ -97,8 +96,7 @@ public class ObjectTransformation : MonoBehaviour
 		}
 		else
 		{
-			Quaternion temp = transform.rotation;
-			if(temp.z !=0)
+			if(transform.rotation.z !=0)
 			{
 				Vector3 _Scale = transform.localScale;
 				_Scale.x -= 0.05F;
@@ -124,8 +122,7 @@ public class ObjectTransformation : MonoBehaviour
 		}
 		else
 		{
-			Quaternion temp = transform.rotation;
-			if(temp.z !=0)
+			if(transform.rotation.z !=0)
 			{
 				Vector3 _Scale = transform.localScale;
 				_Scale.x -= 0.05F;
@@ -151,8 +148,7 @@ public class ObjectTransformation : MonoBehaviour
 		}
 		else
 		{
-			Quaternion temp = transform.rotation;
-			if(temp.z !=0)
+			if(transform.rotation.z !=0)
 			{
 				Vector3 _Scale = transform.localScale;
 				_Scale.x -= 0.05F;
