@@ -60,10 +60,10 @@ public class Player_Script : MonoBehaviour {
 		}
 		// The border targets are one unit either side of the original border positions. For
 		// example, an original x of 3 gives a left target of 2 and a right target of 4.
-		leftBorderLeftPosition=leftBorderOriginalPosition-new Vector3(1,0,0);
-		leftBorderRightPosition=leftBorderOriginalPosition+new Vector3(1,0,0);
-		rightBorderRightPosition=rightBorderOriginalPosition+new Vector3(1,0,0);
-		rightBorderLeftPosition=rightBorderOriginalPosition-new Vector3(1,0,0);
+		leftBorderLeftPosition=leftBorderOriginalPosition-Vector3.right;
+		leftBorderRightPosition=leftBorderOriginalPosition+Vector3.right;
+		rightBorderRightPosition=rightBorderOriginalPosition+Vector3.right;
+		rightBorderLeftPosition=rightBorderOriginalPosition-Vector3.right;
 		// This is assigned before initializeObject, because the touch and collectable scripts read
 		// instance as soon as play starts.
 		instance=this;
